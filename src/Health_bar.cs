@@ -83,7 +83,7 @@ public class Health_bar : MonoBehaviour {
 	imagine_health_bar.fillAmount = health_value;
 	imagine_experience_bar.fillAmount = experience_value;
 
-		if(experience_value == 1)
+		if(experience_value >= 1)
 			LevelUp();
 		
 
@@ -122,6 +122,7 @@ public class Health_bar : MonoBehaviour {
 		{
 		foods_value -= 1;
 		hungry_value += 0.2f;
+		attention_foods.text = " ";
 
 
 		}
@@ -129,7 +130,6 @@ public class Health_bar : MonoBehaviour {
 		{
 		attention_foods.text = "No enough foods!";
 		}
-		attention_foods.text = " ";
 		}
 		}
 
