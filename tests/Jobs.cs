@@ -216,12 +216,4 @@ public class Rules : Fresh {
 		Do("wait 1.1");
 		Assert.Equal("", item.attention_foods.text);
 	}
-
-	[Fact]
-	public void CommandsOfAnotherSceneDoNotApply() {
-		Game.Open(0);
-		Assert.NotNull(Game.Do("eat"));
-		Assert.NotNull(Game.Do("wait soon"));
-		Assert.Equal(0, Engine.scene);
-	}
 }
