@@ -156,6 +156,7 @@ public class Health_bar : MonoBehaviour {
 		level_value ++;
 		// Slightly above zero rather than zero; the bar fills again from almost empty.
 		experience_value = 0.0001f;
+		PlayerPrefs.SetFloat("_healthScript.experience_value", experience_value);
 		
 		level_text.text = level_value.ToString();
 		PlayerPrefs.SetInt("level", level_value);

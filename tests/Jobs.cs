@@ -140,6 +140,8 @@ public class Jobs : Fresh {
 		Game.Open(2);
 		Assert.Equal("2", Game.Find<Health_bar>().level_text.text);
 		Assert.Equal(2, PlayerPrefs.GetInt("level"));
+		Game.Open(2);
+		Assert.Equal("2", Game.Find<Health_bar>().level_text.text);
 	}
 
 	[Fact]
