@@ -30,6 +30,7 @@ public class Health_bar : MonoBehaviour {
 	public static float coins_value;
 	public float hungry_decrease = 0.05f;
 	public Transform secure;
+	private bool dying;
 	
 	// Use this for initialization
 	public void Start () {
@@ -90,10 +91,10 @@ public class Health_bar : MonoBehaviour {
 		
 	
 
-		// Runs every frame while health stays at or below zero, so the coroutine can be started
-		// many times before the scene changes.
-		if(health_value <= 0)
+		// Starts the death once, the first frame health is at or below zero.
+		if(health_value <= 0 && !dying)
 			{
+				dying = true;
 				StartCoroutine(hungry_death());
 			}
 			

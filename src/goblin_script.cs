@@ -20,6 +20,7 @@ public class goblin_script : MonoBehaviour {
 	public Transform secure;
 	public float gravity = 20.0f;
 	private Vector3 moveDirection = Vector3.zero;
+	private bool killing;
 	public float goblin_health = 100;
 	public AudioSource goblinAudio;
 	public Color[] colors = new Color[2];
@@ -108,8 +109,9 @@ if (Distance < attackRange)
 			// Removes 0.002 health each frame in melee, so damage depends on frame rate.
 			Health_bar.health_value -= 0.002f;
 			
-			if(Health_bar.health_value <= 0)
+			if(Health_bar.health_value <= 0 && !killing)
 			{
+				killing = true;
 				// Death is handled here as well as in Health_bar, so both may disable controls and
 				// reload scene 0.
 				Destroy((mouse_look)player.GetComponent(typeof(mouse_look)));
