@@ -141,7 +141,7 @@ public class Health_bar : MonoBehaviour {
 				{
 		// Removing mouse_look stops camera control, and a non-kinematic body lets the player fall
 		// over.
-		Destroy((mouse_look)GetComponent(typeof(mouse_look)));
+		Destroy(GetComponent(typeof(mouse_look)));
 		GetComponent<Rigidbody>().isKinematic = false;
 		
 		yield return new WaitForSeconds(3);

@@ -114,7 +114,7 @@ if (Distance < attackRange)
 				killing = true;
 				// Death is handled here as well as in Health_bar, so both may disable controls and
 				// reload scene 0.
-				Destroy((mouse_look)player.GetComponent(typeof(mouse_look)));
+				Destroy(player.GetComponent(typeof(mouse_look)));
 				player.GetComponent<Rigidbody>().isKinematic = false;
 				
 				yield return new WaitForSeconds(3);
